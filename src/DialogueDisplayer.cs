@@ -84,9 +84,8 @@ public class DialogueDisplayer : MonoBehaviour
 
     void EndOfDialogue()
     {
-        // Left false, so the next dialogue waits for a validate press before showing its first
-        // line.
-        canChangeDialogue = false;
+        // Back to true, so the next dialogue opens on its first line.
+        canChangeDialogue = true;
         isDisplaying = false;
         TextBox.SetActive(false);
         Text.SetActive(false);

@@ -9,8 +9,7 @@ using UnityEngine.SceneManagement;
 public class Movements : MonoBehaviour
 {
     /// <summary>
-    /// Static so the facing survives a scene load, but nothing in this class ever writes it, so
-    /// GetCurrentDirection always returns RIGHT.
+    /// Static so the facing survives a scene load; written where the player turns.
     /// </summary>
     private static Direction currentDirection = Direction.RIGHT;
     public enum Direction
@@ -110,6 +109,7 @@ public class Movements : MonoBehaviour
     {
         // Only DOWN and UP change the animator, and only LEFT and RIGHT flip the sprite, so each
         // call keeps the other axis as it was.
+        currentDirection = direction;
         Animator currentAnimator = currentInstance.animator;
         SpriteRenderer currentSpriteRenderer = currentInstance.spriteRenderer;
         switch (direction)
@@ -292,6 +292,7 @@ public class Movements : MonoBehaviour
     //Go up and down
     private void VerticalMove(bool isUp)
     {
+        currentDirection = isUp ? Direction.UP : Direction.DOWN;
         animator.SetBool("isWalking", true);
         //Direction to back
         if (isUp)
@@ -313,6 +314,7 @@ public class Movements : MonoBehaviour
     //Go right and left, and so change the animation direction
     private void HorizontalMove(bool isRight)
     {
+        currentDirection = isRight ? Direction.RIGHT : Direction.LEFT;
         animator.SetBool("isWalking", true);
         animator.SetBool("isBack", false);
         animator.SetBool("isFront", false);

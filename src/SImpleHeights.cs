@@ -7,10 +7,10 @@ public class SImpleHeights : MonoBehaviour
     public GameObject lightning;
     public AudioManager audioManager;
     /// <summary>
-    /// Seconds into "Simple Heights". Entries are used in array order, at most one per frame, so
-    /// 9.0 coming after 85.0 fires on the very next frame.
+    /// Seconds into "Simple Heights", in ascending order, since entries are used in array order, at
+    /// most one per frame.
     /// </summary>
-    private float[] lightningTimers = new float[]{12.7f, 14.1f, 85.0f, 9.0f, 87.3f, 161.0f, 7f, 163.1f};
+    private float[] lightningTimers = new float[]{7f, 9.0f, 12.7f, 14.1f, 85.0f, 87.3f, 161.0f, 163.1f};
     private int lighningIndex = 0;
     // Start is called before the first frame update
     void Start()
