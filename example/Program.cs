@@ -31,6 +31,7 @@ public class Program
                 Engine.Frame();
                 Input.Release(Controls.validate);
                 ShowScreen();
+                hasDialogueOpened |= DialogueDisplayer.isDisplaying;
                 if (hasDialogueOpened && !DialogueDisplayer.isDisplaying)
                 {
                     return;
@@ -54,7 +55,6 @@ public class Program
             System.Console.WriteLine(shown + "\n");
         }
         screen = shown;
-        hasDialogueOpened |= DialogueDisplayer.isDisplaying;
     }
 
     // The objects that each scene holds

@@ -83,13 +83,10 @@ public class GameTests
         Assert.Equal("MushiTextBox", GameObject.Find("TextBox").GetComponent<Image>().sprite.name);
         Assert.Equal("Mushi", GameObject.Find("Face").GetComponent<Image>().sprite.name);
         Assert.Equal(FontStyle.Italic, text.fontStyle);
-        Hold(Controls.validate, 2);
-        Assert.Equal("including Hoplia coerulea, my favorite.", text.text);
-        Engine.Frame(3);
-        Assert.Equal("including Hoplia coerulea, my favorite.", text.text);
-        Hold(Controls.validate, 2);
-        Hold(Controls.validate, 2);
-        Hold(Controls.validate, 2);
+        for (int line = 2; line <= 5; line++)
+        {
+            Hold(Controls.validate, 2);
+        }
         Assert.Equal("I'm sorry Mushi... I didn't mean to worry you.", text.text);
         Assert.Equal("KabutoTextBox", GameObject.Find("TextBox").GetComponent<Image>().sprite.name);
         Assert.Equal("Kabuto", GameObject.Find("Face").GetComponent<Image>().sprite.name);

@@ -27,15 +27,20 @@ namespace UnityEngine
                     behaviour.started = true;
                     Send(behaviour, "Start");
                 }
-                Active<MonoBehaviour>().ForEach(b => Send(b, "FixedUpdate"));
+                Started().ForEach(b => Send(b, "FixedUpdate"));
                 Physics2D.Step();
-                Active<MonoBehaviour>().ForEach(b => Send(b, "Update"));
-                Active<MonoBehaviour>().ForEach(b => b.StepCoroutines());
+                Started().ForEach(b => Send(b, "Update"));
+                Started().ForEach(b => b.StepCoroutines());
                 Active<Animator>().ForEach(a => a.Step());
                 Active<AudioSource>().ForEach(s => s.Step());
                 Time.frameCount++;
                 Input.down.Clear();
             }
+        }
+
+        private static List<MonoBehaviour> Started()
+        {
+            return Active<MonoBehaviour>().FindAll(b => b.started);
         }
 
         internal static List<T> Active<T>()
