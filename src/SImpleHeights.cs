@@ -11,7 +11,7 @@ public class SImpleHeights : MonoBehaviour
     /// most one per frame.
     /// </summary>
     private float[] lightningTimers = new float[]{7f, 9.0f, 12.7f, 14.1f, 85.0f, 87.3f, 161.0f, 163.1f};
-    private int lighningIndex = 0;
+    private int lightningIndex = 0;
     // Start is called before the first frame update
     void Start()
     {
@@ -21,10 +21,10 @@ public class SImpleHeights : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(lighningIndex < lightningTimers.Length && audioManager.GetTimer("Simple Heights") > lightningTimers[lighningIndex])
+        if(lightningIndex < lightningTimers.Length && audioManager.GetTimer("Simple Heights") > lightningTimers[lightningIndex])
         {
             StartCoroutine(Lightning());
-            lighningIndex++;
+            lightningIndex++;
         }
     }
 
