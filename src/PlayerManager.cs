@@ -31,7 +31,7 @@ public class PlayerManager : MonoBehaviour
             kabuto.playerName = "Kabuto";
             players["Kabuto"] = kabuto;
 
-            Player.playerOrder = new List<string>() { "Mushi", "Kabuto" }; ;
+            Player.playerOrder = new List<string>() { "Mushi", "Kabuto" };
         }
     }
 }

@@ -97,11 +97,8 @@ public class SceneChanger : MonoBehaviour
     // Teleportation base script when the player enter in a teleporter trigger 
     private void OnTriggerEnter2D(UnityEngine.Collider2D collision)
     {
-        GameObject targetObject = collision.gameObject; // Assuming the object has a tag and a layer that you want to check
-        int targetObjectLayerIndex = targetObject.layer; // Assuming you want to check the layer
-
-        // Checking the tag or layer based on your condition;
-        if (targetObjectLayerIndex == 6)
+        // Only the player's layer (6) goes through the door
+        if (collision.gameObject.layer == 6)
         {
             SceneManager.LoadScene(sceneToGoTo);
             // This must match a GameObject name in the target scene, such as "Spawn 0" for the
