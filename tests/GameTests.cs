@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, laying out each scene as the game's start does and running
-/// the stand-in's frames, then the faults that the jobs rest on.
+/// One test for each thing the game does, laying out each scene as the game's start does and
+/// running the stand-in's frames, then the faults that these rest on.
 /// </summary>
 public class GameTests
 {
